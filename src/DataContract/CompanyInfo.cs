@@ -43,7 +43,7 @@ namespace WorkingProcessInterface.DataContract
             {
                 if (InTransaction)
                     return DateTime.Now - _beginTransactionTime;
-                return new TimeSpan(0, 0, 0);
+                return TimeSpan.Zero;
             }
         }
 
